@@ -11,7 +11,7 @@ public class SimpleOperations : MonoBehaviour {
 	/// caller's vector is never changed; Mathf.Round sends halves to the even neighbour (2.5 gives
 	/// 2).
 	/// </summary>
-	public static Vector3 getRoundedVector(Vector3 vector, bool createNew)
+	public static Vector3 getRoundedVector(Vector3 vector, bool createNew = false)
 	{
 		if (createNew) {
 			vector.x = Mathf.Round (vector.x);
