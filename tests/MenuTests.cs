@@ -122,7 +122,7 @@ public class MenuTests
 		Assert.Equal("LevelOpen", Play.Get<Image>("ButtonLevel14").sprite.name);
 		Assert.Equal("LevelCurrent", Play.Get<Image>("ButtonLevel15").sprite.name);
 		Assert.False(Play.Get<Button>("ButtonLevel16").interactable);
-		Assert.Null(Play.Find("ButtonLevel15").transform.Find("Star1").gameObject.activeSelf ? "star" : null);
+		Assert.False(Play.Find("ButtonLevel15").transform.Find("Star1").gameObject.activeSelf);
 		Play.Run("key escape", "tap ButtonWorld3");
 		Assert.Equal("LevelLocked", Play.Get<Image>("ButtonLevel1").sprite.name);
 	}
