@@ -163,7 +163,7 @@ public static class Scenes
 		ball.AddComponent<AudioSource>();
 		ball.AddComponent<Animation>();
 		Make("BallMesh", ball).AddComponent<MeshRenderer>();
-		BallPartsHolder holder = Make("BallPartsHolder", ball).AddComponent<BallPartsHolder>();
+		BallPartsHolder holder = Make("BallPartsHolder", ball.transform.Find("BallMesh").gameObject).AddComponent<BallPartsHolder>();
 		holder.Parts = new List<ElementBallPart>();
 		for (int i = 0; i < 4; i++)
 		{

@@ -113,7 +113,7 @@ public class LevelTests
 		Assert.Equal(2, ball.partsHolder.Parts.Count(p => p.GetComponent<MeshCollider>().enabled));
 		Assert.Equal(2, GameSettings.OpenLevels);
 		Play.Run("wait 1");
-		Assert.NotEqual("(0, 0, 1)", Play.Find("BallMesh").transform.forward.ToString());
+		Assert.NotEqual("(0, 0, 1)", ball.partsHolder.Parts[0].transform.forward.ToString());
 		Assert.Equal(4 - 1 / 1.5f, Play.Find("BallPartsTrigger").transform.position.z, 1);
 		Assert.All(ball.partsHolder.Parts, p => Assert.True(p.transform.position.y > 0.5f));
 		Play.Run("wait 3");
