@@ -4,7 +4,7 @@
  * the holder one page, and the page pointers and arrow buttons are updated to match currentPage.
  * Opening the panel sets up every button for the chosen world and jumps, without animation, to the
  * page with the last played level or the newest open level. isPagesMoving blocks new slides while
- * one is running.
+ * one is running, until the slide ends or the panel closes.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -209,6 +209,13 @@ public class ChooseLevel : MonoBehaviour
             yield return null;
         }
 
+        isPagesMoving = false;
+    }
+
+    // Closing the panel stops a running slide, so its block is lifted here; opening the panel
+    // puts the holder back on a whole page.
+    void OnDisable()
+    {
         isPagesMoving = false;
     }
 

@@ -114,10 +114,10 @@ return list;
 			int pngFilesLength = pngFiles.Length;
 			for (int pf = 0; pf < pngFilesLength; pf ++) {
 				string filePath = Path.GetFullPath (pngFiles[pf]);
-				// The root and then the extension are removed, so
+				// The root and then the extension at the end are removed, so
 				// ".../Resources/Sounds/UI/Boom.mp3" becomes "Sounds/UI/Boom".
 				filePath = filePath.Replace (allResourcesPath, string.Empty);
-				filePath = filePath.Replace ("." + fileExtension, string.Empty);
+				filePath = filePath.Substring (0, filePath.Length - fileExtension.Length - 1);
 				files.Add (filePath);
 			}
 		}

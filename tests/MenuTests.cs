@@ -142,6 +142,9 @@ public class MenuTests
 		Play.Run("tap ButtonLeft", "wait 0.6");
 		Assert.Equal("(-2000, 0, 0)", Play.At("LevelsHolder"));
 		Assert.True(Play.Get<Button>("ButtonLeft").interactable);
+		// Closed mid-slide and opened again, the panel still slides.
+		Play.Run("tap ButtonRight", "wait 0.2", "tap ButtonChooseLevelBack", "tap ButtonWorld1", "tap ButtonRight", "wait 0.6");
+		Assert.Equal("(-2000, 0, 0)", Play.At("LevelsHolder"));
 	}
 
 	[Fact]
