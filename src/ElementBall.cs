@@ -48,7 +48,7 @@ public class ElementBall : MonoBehaviour
 
     ElementMovingBrick _linkedMovingBrick;
     Vector3 _movingBrickStartPosition;
-    Vector3 _transformStartPosiiton;
+    Vector3 _transformStartPosition;
 
     void Start()
     {
@@ -91,27 +91,27 @@ public class ElementBall : MonoBehaviour
         Destroy(startDirectionObj);
         startDirectionObj = null;
 
-        base.gameObject.transform.parent = null;
+        gameObject.transform.parent = null;
 
-        GameObject ballMeshGO = base.gameObject.transform.Find("BallMesh").gameObject;
+        GameObject ballMeshGO = gameObject.transform.Find("BallMesh").gameObject;
         _ballMeshTransform = ballMeshGO.transform;
 
         // MeshParent copies the ball's exact pose and sits between ball and mesh; AnimBallScale is
         // attached to it, so its changes apply on top of the mesh's own transform.
         GameObject ballMeshParentGO = new GameObject("MeshParent");
         _ballMeshParentTransform = ballMeshParentGO.transform;
-        _ballMeshParentTransform.position = base.gameObject.transform.position;
-        _ballMeshParentTransform.rotation = base.gameObject.transform.rotation;
-        _ballMeshParentTransform.parent = base.gameObject.transform;
+        _ballMeshParentTransform.position = gameObject.transform.position;
+        _ballMeshParentTransform.rotation = gameObject.transform.rotation;
+        _ballMeshParentTransform.parent = gameObject.transform;
         _ballMeshTransform.parent = _ballMeshParentTransform;
 
         // The camera rig pivots on the ball's centre, so rotations from BallSmoothLook swing the
         // camera around the ball.
         GameObject cameraParentGO = new GameObject("CameraParent");
         _cameraParentTransform = cameraParentGO.transform;
-        _cameraParentTransform.position = base.gameObject.transform.position;
-        _cameraParentTransform.rotation = base.gameObject.transform.rotation;
-        _cameraParentTransform.parent = base.gameObject.transform;
+        _cameraParentTransform.position = gameObject.transform.position;
+        _cameraParentTransform.rotation = gameObject.transform.rotation;
+        _cameraParentTransform.parent = gameObject.transform;
 
         Quaternion startRotation = startGO.transform.rotation;
         GameObject cameraGO = Instantiate(ResourcesBase.load("Prefabs/Camera/GameCamera") as GameObject, startPos, startRotation) as GameObject;
@@ -127,16 +127,16 @@ public class ElementBall : MonoBehaviour
 
         // A trigger collider together with a kinematic, gravity-free rigidbody lets Unity raise
         // OnTriggerEnter for the script-moved ball.
-        BoxCollider bCollider = base.gameObject.AddComponent<BoxCollider>();
+        BoxCollider bCollider = gameObject.AddComponent<BoxCollider>();
         bCollider.isTrigger = true;
         bCollider.size = new Vector3(0.45f, 0.45f, 0.45f);
         bCollider.center = new Vector3(0, -0.2f, 0);
 
-        Rigidbody _body = base.gameObject.AddComponent<Rigidbody>();
+        Rigidbody _body = gameObject.AddComponent<Rigidbody>();
         _body.isKinematic = true;
         _body.useGravity = false;
 
-        base.gameObject.AddComponent<AudioListener>();
+        gameObject.AddComponent<AudioListener>();
 
         ballSmoothLook = BallSmoothLook.getBallSmoothLook(cameraParentGO);
         ballHotColor = BallHotColor.getBallHotColor(ballMeshGO);
@@ -170,7 +170,7 @@ public class ElementBall : MonoBehaviour
         // Start positions of both the brick and the ball are stored, so later moves add only the
         // brick's displacement.
         _movingBrickStartPosition = _linkedMovingBrick.getTransform().position;
-        _transformStartPosiiton = _transform.position;
+        _transformStartPosition = _transform.position;
 
         _linkedMovingBrick.setBall(this);
     }
@@ -185,7 +185,7 @@ public class ElementBall : MonoBehaviour
     {
         // E.g. a ball linked at (0,1,0) on a brick that has since moved from (0,0,0) to (0,0,2) is
         // placed at (0,1,2).
-        _transform.position = _transformStartPosiiton + (_linkedMovingBrick.getTransform().position - _movingBrickStartPosition);
+        _transform.position = _transformStartPosition + (_linkedMovingBrick.getTransform().position - _movingBrickStartPosition);
     }
 
     public ElementMovingBrick getLinkedMovingBrick()
@@ -305,7 +305,7 @@ public class ElementBall : MonoBehaviour
     public void destroyElement()
     {
         _transform = null;
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 
     public void PlayeRollSound(bool play)
