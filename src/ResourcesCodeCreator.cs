@@ -110,10 +110,10 @@ return list;
 			string fileExtension = fileExtensions[fe];
 			// Directory.GetFiles throws DirectoryNotFoundException if the subfolder does not
 			// exist, and that exception is not caught here.
-			string [] pngFiles = Directory.GetFiles (allResourcesPath + subFolder, "*." + fileExtension, SearchOption.AllDirectories);
-			int pngFilesLength = pngFiles.Length;
-			for (int pf = 0; pf < pngFilesLength; pf ++) {
-				string filePath = Path.GetFullPath (pngFiles[pf]);
+			string [] foundFiles = Directory.GetFiles (allResourcesPath + subFolder, "*." + fileExtension, SearchOption.AllDirectories);
+			int foundFilesLength = foundFiles.Length;
+			for (int pf = 0; pf < foundFilesLength; pf ++) {
+				string filePath = Path.GetFullPath (foundFiles[pf]);
 				// The root and then the extension at the end are removed, so
 				// ".../Resources/Sounds/UI/Boom.mp3" becomes "Sounds/UI/Boom".
 				filePath = filePath.Replace (allResourcesPath, string.Empty);
