@@ -14,7 +14,7 @@ public class BallPartsHolder : MonoBehaviour
     public List<ElementBallPart> Parts;
     private float rotateTime = 2.0f;
 
-    public void DestroyAinmation(Vector3 gravityDirection)
+    public void DestroyAnimation(Vector3 gravityDirection)
     {
         Physics.gravity = gravityDirection * 9.8f;
         ActivateParts();

@@ -178,13 +178,13 @@ public class MainMenu : MonoBehaviour {
         PanelChooseLevel.OpenChooseLevelPanel(world);
     }
 
-    public void OnLevelButton(int wolrd, int level)
+    public void OnLevelButton(int world, int level)
     {
         PanelLoading.SetActive(true);
         PanelChooseLevel.gameObject.SetActive(false);
         // For example, world 2 and level 7 give "world2_level7", which must be a scene in the
         // build for the load to work.
-        string levelname = "world" + wolrd.ToString() +"_level" + level.ToString();
+        string levelname = "world" + world.ToString() +"_level" + level.ToString();
         StartCoroutine(LoadLevel(levelname));
     }
 

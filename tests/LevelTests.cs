@@ -132,7 +132,7 @@ public class LevelTests
 		ElementBall ball = Play.Level();
 		GameSettings.SoundOn = true;
 		Play.Get<GameAnimationManager>("Game").animationNowType = GameAnimationType.HotFail;
-		ball.partsHolder.DestroyAinmation(-Vector3.up);
+		ball.partsHolder.DestroyAnimation(-Vector3.up);
 		Assert.Equal(0, ball.partsHolder.Parts[0].GetComponent<Renderer>().material.color.g);
 		Play.Run("wait 0.09");
 		Assert.True(ball.partsHolder.Parts[0].GetComponent<Rigidbody>().isKinematic);
