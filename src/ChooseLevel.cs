@@ -90,7 +90,7 @@ public class ChooseLevel : MonoBehaviour
                 currentPage = 2;
                 SetCurrentPointer(currentPage);
             }
-            else if (GameSettings.lastPlayedLevel <= 31)
+            else if (GameSettings.lastPlayedLevel <= GameMainController.LEVELS_IN_WORLD)
             {
                 LevelsHolder.transform.localPosition = new Vector3(StartLevelHolderPos.x - moveDistance * 2, StartLevelHolderPos.y, StartLevelHolderPos.z);
                 currentPage = 3;
@@ -115,7 +115,7 @@ public class ChooseLevel : MonoBehaviour
                     currentPage = 2;
                     SetCurrentPointer(currentPage);
                 }
-                else if (GameSettings.OpenLevels <= 31)
+                else if (GameSettings.OpenLevels <= GameMainController.LEVELS_IN_WORLD)
                 {
                     LevelsHolder.transform.localPosition = new Vector3(StartLevelHolderPos.x - moveDistance * 2, StartLevelHolderPos.y, StartLevelHolderPos.z);
                     currentPage = 3;
